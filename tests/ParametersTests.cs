@@ -78,6 +78,7 @@ namespace Tests
 			Assert.Equal(2.0, machine.MaxPumpSpeed);
 			Assert.Equal(120000, machine.Capacity);
 			Assert.Equal(3000, machine.MaxSysPress);
+			Assert.Equal(-0.261, new MachineParameters("M2", 60000, "lbf", MachineParameters.JackList[1], 3000).ValveBurstSoftness);
 		}
 	}
 }

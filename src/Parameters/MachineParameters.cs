@@ -105,7 +105,7 @@ namespace Parameters
         {
             //Size, Area, Capacity, PumpSoftness, PlungerSoftness, ValveSoftness, ValveBurstSoftness, MaxPumpSpeed,
             new JackSizes("30KLBF", 7.06, 30000, 40.8, 4.75, -29.7, -0.116, 0.5),
-            new JackSizes("60KLBF", 15.90, 60000, 75.0, 8.53, -66.9, 0.261, 0.75),
+            new JackSizes("60KLBF", 15.90, 60000, 75.0, 8.53, -66.9, -0.261, 0.75),
             new JackSizes("100KLBF", 23.75, 100000, 118, 12.6, -75.0, -0.30, 1.0),
             new JackSizes("150KLBF", 38.46, 150000, 200, 21.3, -161.9, -0.632, 2.0),
             new JackSizes("200KLBF", 45.6, 200000, 250, 28.4, -192.0, -0.749, 2.5),

@@ -237,6 +237,11 @@ namespace Tests
 			File.Delete(file);
 			Raise(Get<OpenFileDialog>("load_dialog"), "OnFileOk", new CancelEventArgs());
 			Assert.Equal(" @-1-1-1", Rows());
+
+			// A save that cannot write says so.
+			Script("base", "CW", "0.5");
+			Get<SaveFileDialog>("save_dialog").FileName = Path.Combine(file, "script.txt");
+			Assert.NotNull(Answer(f => f.Close(), () => Raise(Get<SaveFileDialog>("save_dialog"), "OnFileOk", new CancelEventArgs())));
 		}
 
 		[Fact]

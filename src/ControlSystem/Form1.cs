@@ -804,18 +804,21 @@ namespace ControlSystem
 			string file_path = save_dialog.FileName.ToString();
 			try
 			{
-				StreamWriter new_file = new StreamWriter(file_path);
-				for (int i=0; i<robot_script_part.Items.Count; i++)
+				using (StreamWriter new_file = new StreamWriter(file_path))
 				{
-					new_file.WriteLine(robot_script_part.Items[i].ToString());
-					new_file.WriteLine(robot_script_direction.Items[i].ToString());
-					new_file.WriteLine(robot_script_time.Items[i].ToString());
+					for (int i=0; i<robot_script_part.Items.Count; i++)
+					{
+						new_file.WriteLine(robot_script_part.Items[i].ToString());
+						new_file.WriteLine(robot_script_direction.Items[i].ToString());
+						new_file.WriteLine(robot_script_time.Items[i].ToString());
+					}
+					new_file.Flush();
+					new_file.Close();
 				}
-				new_file.Flush();
-				new_file.Close();
 			}
 			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		
 		}
@@ -834,22 +837,25 @@ namespace ControlSystem
 			{
 				if (File.Exists(file_path))
 				{
-					StreamReader file = new StreamReader(file_path);
-					String str_part = file.ReadLine();
-					String str_direction = file.ReadLine();
-					String str_time = file.ReadLine();
-					// Reading stops at end of file or at a triple of three empty lines.
-					while (str_part != null && (str_part != "" || str_direction != "" || str_time != ""))
+					using (StreamReader file = new StreamReader(file_path))
 					{
-						robot_script_part.Items.Add(str_part);
-						robot_script_direction.Items.Add(str_direction);
-						robot_script_time.Items.Add(str_time);
+						String str_part = file.ReadLine();
+						String str_direction = file.ReadLine();
+						String str_time = file.ReadLine();
+						// Reading stops at end of file, a step cut short by it included, or at a triple
+						// of three empty lines.
+						while (str_time != null && (str_part != "" || str_direction != "" || str_time != ""))
+						{
+							robot_script_part.Items.Add(str_part);
+							robot_script_direction.Items.Add(str_direction);
+							robot_script_time.Items.Add(str_time);
 
-						str_part = file.ReadLine();
-						str_direction = file.ReadLine();
-						str_time = file.ReadLine();
+							str_part = file.ReadLine();
+							str_direction = file.ReadLine();
+							str_time = file.ReadLine();
+						}
+						file.Close();
 					}
-					file.Close();
 				}
 
 				// Selects the last loaded row. On an empty script this is -1.
@@ -858,6 +864,7 @@ namespace ControlSystem
 			}
 			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 

@@ -173,6 +173,11 @@ namespace Tests
 			Hold("base_button_up", 2);
 			Assert.Equal(new[] { "888 0x26", "888 0x5" }, Port());
 			Assert.Equal(rows + " @999", Rows());
+
+			// The stop goes to the typed address, like the move.
+			form.Controls.Find("port_address", true)[0].Text = "956";
+			Hold("base_button_up", 2);
+			Assert.Equal(new[] { "956 0x26", "956 0x5" }, Port());
 		}
 
 		[Fact]

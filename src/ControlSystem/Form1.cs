@@ -974,11 +974,11 @@ namespace ControlSystem
 		}
 
 		/// <summary>
-		/// Always writes to 888, whatever address is typed in port_address.
+		/// Writes to the address typed in port_address, as the moves do.
 		/// </summary>
 		private void reset_port()
 		{
-			PortAccess.Output(888, 0x5);
+			PortAccess.Output(str2int(port_address.Text), 0x5);
 		}
 
 

@@ -252,7 +252,7 @@ namespace Tests
 		[Fact]
 		public void Execute_replays_each_step_for_its_time()
 		{
-			Script("base", "CW", "0.02", "elbow", "DOWN", "0.01", "gripper", "CLOSE", "0.01");
+			Script("base", "CW", "0.02", "elbow", "DOWN", "0.01", "gripper", "CLOSE", "0.05");
 			Port();
 			Click("execute");
 			Assert.False(Enabled());
@@ -261,9 +261,11 @@ namespace Tests
 			while (timer.Enabled && ticks < 100)
 			{
 				Raise(timer, "OnTick", EventArgs.Empty);
-				ticks++;
+				// A click on another row during the replay leaves the step's own time.
+				if (++ticks == 1)
+					List("robot_script_part").SelectedIndex = 2;
 			}
-			Assert.Equal(4, ticks);
+			Assert.Equal(8, ticks);
 			Assert.Equal(new[] { "888 0x26", "888 0x1", "888 0x0", "888 0x5" }, Port());
 			string[] console = Console();
 			Assert.EndsWith("Sending 3 Command(s) ...", console[2]);

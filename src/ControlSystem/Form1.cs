@@ -1153,7 +1153,7 @@ namespace ControlSystem
 			count = count + 1;
 			// A time that fails to parse becomes -1, so that step ends on its first tick. The
 			// comparison is >=, so a step never ends before its time.
-			if ((double)count/(double)(1000/script_timer.Interval) >= str2double(robot_script_time.SelectedItem.ToString()))
+			if ((double)count/(double)(1000/script_timer.Interval) >= str2double(robot_script_time.Items[progress].ToString()))
 			{
 				io_status.Items.Add((progress+1).ToString());
 				io_status.SelectedIndex = io_status.Items.Count-1;

@@ -205,6 +205,8 @@ namespace Tests
 		[Fact]
 		public void Double_click_edits_one_cell_on_ok_only()
 		{
+			foreach (string list in new[] { "robot_script_part", "robot_script_direction", "robot_script_time" })
+				Assert.Null(Answer(f => f.Close(), () => Raise(List(list), "OnDoubleClick", EventArgs.Empty)));
 			Script("base", "CW", "1", "elbow", "UP", "2");
 			List("robot_script_part").SelectedIndex = 1;
 			Form dialog = Answer(f =>

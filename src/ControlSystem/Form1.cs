@@ -1210,6 +1210,8 @@ namespace ControlSystem
 		{
 			// Form2 edits one cell. The row is replaced by removing it and inserting at the same
 			// index, so the three lists stay aligned.
+			if (robot_script_time.SelectedIndex < 0)
+				return;
 			Form2 modify = new Form2(robot_script_time.SelectedItem.ToString());
 			DialogResult result = modify.ShowDialog(this);
 			if(result == DialogResult.OK)
@@ -1224,6 +1226,8 @@ namespace ControlSystem
 
 		private void robot_script_direction_DoubleClick(object sender, System.EventArgs e)
 		{
+			if (robot_script_direction.SelectedIndex < 0)
+				return;
 			Form2 modify = new Form2(robot_script_direction.SelectedItem.ToString());
 			DialogResult result = modify.ShowDialog(this);
 			if(result == DialogResult.OK)
@@ -1238,6 +1242,8 @@ namespace ControlSystem
 
 		private void robot_script_part_DoubleClick(object sender, System.EventArgs e)
 		{
+			if (robot_script_part.SelectedIndex < 0)
+				return;
 			Form2 modify = new Form2(robot_script_part.SelectedItem.ToString());
 			DialogResult result = modify.ShowDialog(this);
 			if(result == DialogResult.OK)

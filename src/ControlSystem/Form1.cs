@@ -1137,7 +1137,7 @@ namespace ControlSystem
 		{
 
 
-			tot_time.Text = ((double)count/(double)(1000/script_timer.Interval)).ToString();
+			tot_time.Text = ((double)count/(1000/script_timer.Interval)).ToString();
 			// progress and count are both zero only on the first tick after execute_Click, so step
 			// 0 is sent here. Every later step is sent when the step before it finishes.
 			if (count == 0 && progress == 0)
@@ -1153,7 +1153,7 @@ namespace ControlSystem
 			count = count + 1;
 			// A time that fails to parse becomes -1, so that step ends on its first tick. The
 			// comparison is >=, so a step never ends before its time.
-			if ((double)count/(double)(1000/script_timer.Interval) >= str2double(robot_script_time.Items[progress].ToString()))
+			if ((double)count/(1000/script_timer.Interval) >= str2double(robot_script_time.Items[progress].ToString()))
 			{
 				io_status.Items.Add((progress+1).ToString());
 				io_status.SelectedIndex = io_status.Items.Count-1;

@@ -895,8 +895,7 @@ namespace ControlSystem
 		{
 			try
 			{
-				int new_int = Int32.Parse(str);
-				return new_int;
+				return Int32.Parse(str);
 			}
 			catch (Exception ex)
 			{
@@ -964,8 +963,7 @@ namespace ControlSystem
 		{
 			try
 			{
-				double new_double = Double.Parse(str);
-				return new_double;
+				return Double.Parse(str);
 			}
 			catch (Exception ex)
 			{

@@ -801,7 +801,7 @@ namespace ControlSystem
 		/// </summary>
 		private void save_dialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			string file_path = save_dialog.FileName.ToString();
+			string file_path = save_dialog.FileName;
 			try
 			{
 				using (StreamWriter new_file = new StreamWriter(file_path))
@@ -825,7 +825,7 @@ namespace ControlSystem
 
 		private void load_dialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			string file_path = load_dialog.FileName.ToString();
+			string file_path = load_dialog.FileName;
 
 			// The lists are cleared before the file is checked, so choosing a missing file leaves
 			// an empty script.

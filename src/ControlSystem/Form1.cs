@@ -36,7 +36,7 @@ namespace ControlSystem
 		//part, dir 
 		public int[,] robot_id = new int[5, 2] { {0x26,0x2},{0x3,0x45},{0x15,0x01},{0x4,0x81},{0xD,0x0} };
 		private System.Windows.Forms.ListBox io_status;
-		private System.Windows.Forms.GroupBox reverse;
+		private System.Windows.Forms.GroupBox script_editor;
 		private System.Windows.Forms.Label label16;
 		private System.Windows.Forms.Label label15;
 		private System.Windows.Forms.Label label14;
@@ -123,7 +123,7 @@ namespace ControlSystem
 			this.stop = new System.Windows.Forms.Button();
 			this.execute = new System.Windows.Forms.Button();
 			this.io_status = new System.Windows.Forms.ListBox();
-			this.reverse = new System.Windows.Forms.GroupBox();
+			this.script_editor = new System.Windows.Forms.GroupBox();
 			this.label16 = new System.Windows.Forms.Label();
 			this.label15 = new System.Windows.Forms.Label();
 			this.label14 = new System.Windows.Forms.Label();
@@ -156,7 +156,7 @@ namespace ControlSystem
 			this.remove = new System.Windows.Forms.Button();
 			this.about = new System.Windows.Forms.MenuItem();
 			this.groupBox2.SuspendLayout();
-			this.reverse.SuspendLayout();
+			this.script_editor.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// menu
@@ -259,9 +259,9 @@ namespace ControlSystem
 			this.io_status.Size = new System.Drawing.Size(576, 132);
 			this.io_status.TabIndex = 0;
 			// 
-			// reverse
+			// script_editor
 			// 
-			this.reverse.Controls.AddRange(new System.Windows.Forms.Control[] {
+			this.script_editor.Controls.AddRange(new System.Windows.Forms.Control[] {
 																				  this.label16,
 																				  this.label15,
 																				  this.label14,
@@ -292,12 +292,12 @@ namespace ControlSystem
 																				  this.script_movedown,
 																				  this.script_moveup,
 																				  this.remove});
-			this.reverse.Location = new System.Drawing.Point(8, 16);
-			this.reverse.Name = "reverse";
-			this.reverse.Size = new System.Drawing.Size(696, 264);
-			this.reverse.TabIndex = 4;
-			this.reverse.TabStop = false;
-			this.reverse.Text = "Script Editor";
+			this.script_editor.Location = new System.Drawing.Point(8, 16);
+			this.script_editor.Name = "script_editor";
+			this.script_editor.Size = new System.Drawing.Size(696, 264);
+			this.script_editor.TabIndex = 4;
+			this.script_editor.TabStop = false;
+			this.script_editor.Text = "Script Editor";
 			// 
 			// label16
 			// 
@@ -625,7 +625,7 @@ namespace ControlSystem
 			this.ClientSize = new System.Drawing.Size(712, 473);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 																		  this.groupBox2,
-																		  this.reverse});
+																		  this.script_editor});
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
 			this.Menu = this.menu;
@@ -634,7 +634,7 @@ namespace ControlSystem
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Robotic Arm Trainer Computer Interface for Win 2000/XP 1.0";
 			this.groupBox2.ResumeLayout(false);
-			this.reverse.ResumeLayout(false);
+			this.script_editor.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}
